@@ -17,15 +17,15 @@ public class Debriefing : MonoBehaviour
             GetComponent<AudioSource>().Play();
         string t=text.text;
         List<string> repl=new List<string>();
-        // Seconds are not zero padded: 65 seconds shows as "1:5".
-        repl.Add(Mathf.FloorToInt(Control.segnapunti.Time/60).ToString()+":"+((int)Control.segnapunti.Time%60).ToString());
+        repl.Add(Mathf.FloorToInt(Control.segnapunti.Time/60).ToString()+":"+((int)Control.segnapunti.Time%60).ToString("00"));
         repl.Add(Control.segnapunti.Killings.ToString()+"/"+ Control.enemies);
         repl.Add(Control.segnapunti.Losses.ToString());
         repl.Add(Control.segnapunti.Losses.ToString());
         repl.Add(Control.segnapunti.TorpedoWasted.ToString());
         repl.Add(Control.segnapunti.TubesWasted.ToString());
-        // Sinking one enemy with 2 flooded, unfired tubes and 1 loss: -20-80-300+1000 = 600.
-        int punti=-Control.segnapunti.TubesWasted*10-Control.segnapunti.TubesWasted*40-Control.segnapunti.Losses*300+Control.segnapunti.Killings*1000;
+        // Sinking one enemy with 1 torpedo wasted, 2 flooded, unfired tubes and 1 loss:
+        // -10-80-300+1000 = 610.
+        int punti=-Control.segnapunti.TorpedoWasted*10-Control.segnapunti.TubesWasted*40-Control.segnapunti.Losses*300+Control.segnapunti.Killings*1000;
         repl.Add(punti.ToString());
         // The template text holds '@' markers; piece i is followed by repl[i], so it may have at
         // most seven pieces, and empty pieces are dropped.

@@ -25,4 +25,23 @@ public class GameTests
         Assert.True(control.Sottomarini.TrueForAll(s => s!=null));
         Assert.False(control.Subcampione.activeSelf);
     }
+
+    [Fact]
+    public void DebriefingFillsInTimeCountsAndScore() {
+        foreach (Radar r in control.Radari)
+            foreach (GestioneSiluro tube in new[] { r.prua, r.poppa }) {
+                Scene.Click(tube, false);
+                Scene.Click(tube, true);
+            }
+        Engine.Frame();
+        Assert.True(control.debriefing.activeSelf);
+        Segnapunti s=Control.segnapunti;
+        s.Time=65;
+        s.Killings=s.Losses=s.TorpedoWasted=1;
+        s.TubesWasted=2;
+        Engine.Frame();
+        Debriefing d=control.debriefing.GetComponent<Debriefing>();
+        Assert.Equal("SCONFITTA", d.victory.text);
+        Assert.Equal("Time 1:05\nSunk 1/1\nBoats lost 1\nRadars lost 1\nTorpedoes wasted 1\nTubes wasted 2\nScore 610", d.text.text);
+    }
 }
