@@ -6,17 +6,13 @@ Engine.Frame();
 string line;
 while ((line=Console.ReadLine())!=null) {
     string[] w=line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    int r=-1;
-    if (w.Length>1 && int.TryParse(w[1], out int n) && n>=0 && n<6)
-        r=n;
-    if (w.Length==3 && r>=0 && (w[0]=="flood" || w[0]=="fire") && (w[2]=="prua" || w[2]=="poppa")) {
-        Radar radar=control.Radari[r];
+    Radar radar=w.Length>1 && int.TryParse(w[1], out int r) && r>=0 && r<6 ? control.Radari[r] : null;
+    if (w.Length==3 && radar!=null && (w[0]=="flood" || w[0]=="fire") && (w[2]=="prua" || w[2]=="poppa")) {
         Scene.Click(w[2]=="prua" ? radar.prua : radar.poppa, w[0]=="fire");
         Play(1);
     } else if (w.Length==2 && w[0]=="wait" && float.TryParse(w[1], out float s)) {
         Play((int)(s/0.02f));
-    } else if (w.Length==2 && w[0]=="radar" && r>=0) {
-        Radar radar=control.Radari[r];
+    } else if (w.Length==2 && w[0]=="radar" && radar!=null) {
         foreach (Transform t in radar.originedegliassi.transform)
             Console.WriteLine((t.localScale.x<1 ? "torpedo" : "boat")+" at "+t.localPosition.x.ToString("0.00")+", "+t.localPosition.y.ToString("0.00"));
         Lights("prua", radar.prua);
@@ -28,14 +24,14 @@ while ((line=Console.ReadLine())!=null) {
     }
 }
 
+// Plays frames; once the debriefing opens, plays its first frame, prints it and ends.
 void Play(int frames) {
     for (int i=0;i<frames;i++) {
         Engine.Frame();
         if (control.debriefing.activeSelf) {
             Engine.Frame();
             Debriefing d=control.debriefing.GetComponent<Debriefing>();
-            Console.WriteLine(d.victory.text);
-            Console.WriteLine(d.text.text);
+            Console.WriteLine(d.victory.text+"\n"+d.text.text);
             Environment.Exit(0);
         }
     }

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The host's part: builds in code what the game's scene holds, in its plainest form, with blank
-/// sprites.
-/// </summary>
+// The host's part: builds in code what the game's scene holds, in its plainest form, with blank
+// sprites.
 public static class Scene
 {
     static Sprite[] blank={new Sprite()};
@@ -28,9 +26,7 @@ public static class Scene
         return control;
     }
 
-    /// <summary>
-    /// Clicks the tube's fire button, or its flood button.
-    /// </summary>
+    // Clicks the tube's fire button, or its flood button.
     public static void Click(GestioneSiluro tube, bool fuoco) {
         foreach (Transform t in tube.transform)
             if (t.GetComponent<Bottone>()?.fuoco==fuoco)
@@ -42,17 +38,17 @@ public static class Scene
         s.gameObject.SetActive(false);
         s.gameObject.AddComponent<SpriteRenderer>();
         s.gameObject.AddComponent<AudioSource>();
-        s.gameObject.AddComponent<SphereCollider>().radius=0.15f;
+        s.gameObject.AddComponent<SphereCollider>().radius=0.05f;
         s.sprites=blank;
         s.Prua=Child(s.gameObject, "Prua");
-        s.Prua.transform.localPosition=new Vector3(0, 0.3f);
+        s.Prua.transform.localPosition=new Vector3(0, 0.1f);
         s.Poppa=Child(s.gameObject, "Poppa");
-        s.Poppa.transform.localPosition=new Vector3(0, -0.3f);
+        s.Poppa.transform.localPosition=new Vector3(0, -0.1f);
         s.Poppa.transform.rotation=Quaternion.Euler(0, 0, 180);
         s.Torpedo=Add<Torpedo>(s.gameObject, "Torpedo").gameObject;
         s.Torpedo.tag="Torpedo";
         s.Torpedo.AddComponent<SpriteRenderer>();
-        s.Torpedo.AddComponent<SphereCollider>().radius=0.05f;
+        s.Torpedo.AddComponent<SphereCollider>().radius=0.02f;
         return s.gameObject;
     }
 

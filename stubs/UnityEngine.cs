@@ -17,9 +17,7 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object b && this==b;
         public override int GetHashCode() => base.GetHashCode();
 
-        public static GameObject Instantiate(GameObject original) {
-            return Instantiate(original, original.transform.position, original.transform.rotation);
-        }
+        public static GameObject Instantiate(GameObject original) => Instantiate(original, original.transform.position, original.transform.rotation);
 
         // Copies the whole hierarchy; public fields that refer into it are pointed at the copies.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
@@ -39,25 +37,16 @@ namespace UnityEngine
         static GameObject Copy(GameObject o, Dictionary<object, object> map) {
             GameObject g=new GameObject(o.name) { tag=o.tag, active=o.active };
             map[o]=g;
-            map[o.transform]=g.transform;
-            g.transform.localPosition=o.transform.localPosition;
-            g.transform.localRotation=o.transform.localRotation;
-            g.transform.localScale=o.transform.localScale;
+            g.components.Clear();
             foreach (Component c in o.components)
-                if (!(c is Transform)) {
-                    Component k=c.Clone(g);
-                    g.components.Add(k);
-                    map[c]=k;
-                }
+                g.components.Add((Component)(map[c]=c.Clone(g)));
             foreach (Transform t in o.transform)
                 Copy(t.gameObject, map).transform.parent=g.transform;
             return g;
         }
 
         // Takes effect at the end of the frame, with the object's children and components.
-        public static void Destroy(GameObject obj) {
-            Engine.doomed.Add(obj);
-        }
+        public static void Destroy(GameObject obj) => Engine.doomed.Add(obj);
     }
 
     public class GameObject : Object
@@ -96,9 +85,7 @@ namespace UnityEngine
             return default;
         }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) {
-            return Engine.objects.FindAll(g => g.tag==tag && g.activeInHierarchy).ToArray();
-        }
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.FindAll(g => g.tag==tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -113,6 +100,10 @@ namespace UnityEngine
             c.gameObject=g;
             if (c is MonoBehaviour b)
                 b.awoken=b.started=false;
+            if (c is Transform t) {
+                t.p=null;
+                t.children=new List<Transform>();
+            }
             return c;
         }
     }
@@ -166,10 +157,7 @@ namespace UnityEngine
     {
         public float x, y;
 
-        public Vector2(float x, float y) {
-            this.x=x;
-            this.y=y;
-        }
+        public Vector2(float x, float y) { this.x=x; this.y=y; }
     }
 
     public struct Vector3
@@ -178,11 +166,7 @@ namespace UnityEngine
 
         public Vector3(float x, float y) : this(x, y, 0) { }
 
-        public Vector3(float x, float y, float z) {
-            this.x=x;
-            this.y=y;
-            this.z=z;
-        }
+        public Vector3(float x, float y, float z) { this.x=x; this.y=y; this.z=z; }
 
         public static Vector3 one => new Vector3(1, 1, 1);
         public float magnitude => (float)Math.Sqrt(x*x+y*y+z*z);
@@ -215,12 +199,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a) {
-            this.r=r;
-            this.g=g;
-            this.b=b;
-            this.a=a;
-        }
+        public Color(float r, float g, float b, float a) { this.r=r; this.g=g; this.b=b; this.a=a; }
 
         public static Color red => new Color(1, 0, 0, 1);
     }
@@ -262,9 +241,7 @@ namespace UnityEngine
     {
         static System.Random generator=new System.Random();
 
-        public static void InitState(int seed) {
-            generator=new System.Random(seed);
-        }
+        public static void InitState(int seed) => generator=new System.Random(seed);
 
         // 0 to 1, both included.
         public static float value => generator.Next(16777217)/16777216f;
@@ -292,10 +269,7 @@ namespace UnityEngine
         internal static bool clicking;
 
         // Empties the scene, as a scene load does.
-        public static void NewScene() {
-            objects.Clear();
-            doomed.Clear();
-        }
+        public static void NewScene() => objects.Clear();
 
         public static void Frame(float step=0.02f) {
             Time.deltaTime=step;
@@ -314,11 +288,9 @@ namespace UnityEngine
                     Send(b, "Update");
             List<SphereCollider> c=Active<SphereCollider>();
             for (int i=0;i<c.Count;i++)
-                for (int j=i+1;j<c.Count;j++)
-                    if ((c[i].transform.position-c[j].transform.position).magnitude<=c[i].radius+c[j].radius) {
+                for (int j=0;j<c.Count;j++)
+                    if (i!=j && (c[i].transform.position-c[j].transform.position).magnitude<=c[i].radius+c[j].radius)
                         Tell(c[i].gameObject, "OnCollisionEnter", new Collision { gameObject=c[j].gameObject });
-                        Tell(c[j].gameObject, "OnCollisionEnter", new Collision { gameObject=c[i].gameObject });
-                    }
             foreach (GameObject g in doomed) {
                 g.transform.p?.children.Remove(g.transform);
                 Kill(g);
@@ -336,12 +308,12 @@ namespace UnityEngine
         internal static void Wake(GameObject g) {
             if (!g.activeInHierarchy)
                 return;
-            foreach (Component c in g.components.ToArray())
+            foreach (Component c in g.components)
                 if (c is MonoBehaviour b && !b.awoken) {
                     b.awoken=true;
                     Send(b, "Awake");
                 }
-            foreach (Transform t in g.transform.children.ToArray())
+            foreach (Transform t in g.transform)
                 Wake(t.gameObject);
         }
 
@@ -365,7 +337,7 @@ namespace UnityEngine
         }
 
         static void Tell(GameObject g, string message, params object[] args) {
-            foreach (Component c in g.components.ToArray())
+            foreach (Component c in g.components)
                 if (c is MonoBehaviour)
                     Send(c, message, args);
         }
