@@ -267,16 +267,24 @@ namespace UnityEngine
         internal static List<GameObject> objects=new List<GameObject>();
         internal static List<GameObject> doomed=new List<GameObject>();
         internal static bool clicking;
+        static bool playing;
 
         // Empties the scene, as a scene load does.
-        public static void NewScene() => objects.Clear();
+        public static void NewScene() {
+            objects.Clear();
+            playing=false;
+        }
 
         public static void Frame(float step=0.02f) {
             Time.deltaTime=step;
             Time.time+=step;
-            foreach (GameObject g in objects.ToArray())
-                if (g.transform.p==null)
-                    Wake(g);
+            // Objects built before play wake at the first frame; later ones at Instantiate or SetActive.
+            if (!playing) {
+                playing=true;
+                foreach (GameObject g in objects.ToArray())
+                    if (g.transform.p==null)
+                        Wake(g);
+            }
             List<MonoBehaviour> live=Active<MonoBehaviour>();
             foreach (MonoBehaviour b in live)
                 if (!b.started && b.gameObject.activeInHierarchy) {
