@@ -27,7 +27,7 @@ public class GestioneSiluro : MonoBehaviour
     /// Flooding is counted as a wasted tube until the torpedo is fired.
     /// </summary>
     public void Inonda() {
-        if (inondato)
+        if (inondato || !myradar.working)
             return;
         inondato=true;
         spiaInondato.color=new Color(1,1,1,1);
@@ -36,10 +36,10 @@ public class GestioneSiluro : MonoBehaviour
     }
 
     /// <summary>
-    /// A tube fires once and only after flooding.
+    /// A tube fires once and only after flooding; a sunk boat's tubes do nothing.
     /// </summary>
     public void Lancia() {
-        if (!inondato)
+        if (!inondato || !myradar.working)
             return;
         if (lanciato)
             return;

@@ -127,6 +127,10 @@ public class GameTests
         friend.transform.localPosition=b.position;
         Engine.Frame();
         Assert.True(enemy==null && friend==null);
+        // A sunk boat's tube neither floods nor fires.
+        Scene.Click(control.Radari[1].poppa, false);
+        Scene.Click(control.Radari[1].poppa, true);
+        Assert.Equal(0, score.TubesWasted);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Torpedo"));
         Assert.Equal(1, score.Killings);
         Assert.Equal(1, score.Losses);
