@@ -11,7 +11,7 @@ public class Blinker : MonoBehaviour
         // Objects whose name starts with 'P' keep the inspector phase so they blink in step;
         // others get a random phase in 0..2π.
         if (gameObject.name[0]!='P')
-            phase=Random.value * 3.1415927f * 2;
+            phase=Random.value * Mathf.PI * 2;
         myrenderer=gameObject.GetComponent<SpriteRenderer>();
         mycolor=myrenderer.color;
         Update();

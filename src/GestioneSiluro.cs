@@ -30,7 +30,7 @@ public class GestioneSiluro : MonoBehaviour
         if (inondato || !myradar.working)
             return;
         inondato=true;
-        spiaInondato.color=new Color(1,1,1,1);
+        spiaInondato.color=Color.white;
         Control.segnapunti.TubesWasted++;
         GetComponent<AudioSource>().Play();
     }

@@ -202,13 +202,14 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r=r; this.g=g; this.b=b; this.a=a; }
 
         public static Color red => new Color(1, 0, 0, 1);
+        public static Color white => new Color(1, 1, 1, 1);
     }
 
     public class Sprite : Object { }
 
     public class SpriteRenderer : Component
     {
-        public Color color=new Color(1, 1, 1, 1);
+        public Color color=Color.white;
         public Sprite sprite;
     }
 
@@ -229,6 +230,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI=3.1415927f;
         public const float Rad2Deg=57.29578f;
 
         public static float Abs(float f) => Math.Abs(f);
