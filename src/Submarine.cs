@@ -39,11 +39,8 @@ public class Submarine : MonoBehaviour
         transform.localPosition=GetTarget();
     }
 
-    /// <summary>
-    /// Returns a Vector3 converted to Vector2; the z part is dropped.
-    /// </summary>
     public Vector2 GetTarget() {
-        return new Vector3(Random.Range(-diagonale.x,diagonale.x),Random.Range(-diagonale.y,diagonale.y));
+        return new Vector2(Random.Range(-diagonale.x,diagonale.x),Random.Range(-diagonale.y,diagonale.y));
        
     }
 

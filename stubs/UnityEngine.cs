@@ -177,7 +177,6 @@ namespace UnityEngine
         public static Vector3 operator*(Vector3 a, float d) => new Vector3(a.x*d, a.y*d, a.z*d);
         public static Vector3 operator/(Vector3 a, float d) => new Vector3(a.x/d, a.y/d, a.z/d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }
 
     // Turns about z, in degrees, are all a 2D game makes.
