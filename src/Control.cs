@@ -40,19 +40,19 @@ public class Control : MonoBehaviour
         // The first six boats are friends bound to Radari[0..5]; Radari needs at least six
         // entries. Boats from index 6 on are enemies.
         for (int i=0;i<6+enemies;i++) {
-            GameObject citofona=Instantiate(Subcampione);
-            citofona.SetActive(true);
+            GameObject nuovo=Instantiate(Subcampione);
+            nuovo.SetActive(true);
             // Boats are placed in this object's local space; Submarine moves them by
             // localPosition.
-            citofona.transform.parent= this.gameObject.transform;
-            Submarine citofono=citofona.GetComponent<Submarine>();
-            Sottomarini.Add(citofono);
-            citofono.ID=i;
+            nuovo.transform.parent= this.gameObject.transform;
+            Submarine sottomarino=nuovo.GetComponent<Submarine>();
+            Sottomarini.Add(sottomarino);
+            sottomarino.ID=i;
             if (i>=6)
-                citofono.Bastardo=true;
+                sottomarino.Bastardo=true;
             else {
-                Radari[i].sub=citofono;
-                citofono.myradar=Radari[i];
+                Radari[i].sub=sottomarino;
+                sottomarino.myradar=Radari[i];
             }
         }
     }
