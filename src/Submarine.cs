@@ -10,7 +10,7 @@ public class Submarine : MonoBehaviour
 
     public GameObject Torpedo;
 
-    private float Nextime;
+    private float NextTime;
 
     public Sprite[] sprites;
 
@@ -30,7 +30,7 @@ public class Submarine : MonoBehaviour
         GetComponent<SpriteRenderer>().sprite = sprites[Random.Range(0, sprites.Length)];
         Claudia = GetComponent<AudioSource>();
         // Each boat plays its sound at a random gap of up to 80 seconds.
-        Nextime = Time.time + Random.Range(0f, 80f);
+        NextTime = Time.time + Random.Range(0f, 80f);
     }
 
     // Start is called before the first frame update
@@ -48,9 +48,9 @@ public class Submarine : MonoBehaviour
     {
         if (!Control.me.running)
             return;
-        if (Nextime < Time.time) {
+        if (NextTime < Time.time) {
             Claudia.Play();
-            Nextime = Time.time + Random.Range(0f, 80f);
+            NextTime = Time.time + Random.Range(0f, 80f);
         }
         // The target starts as zero, so each boat first heads for the centre.
         Vector3 diff=target-transform.localPosition;
